@@ -18,7 +18,7 @@ public class Bala : MonoBehaviour {
 		}
 	}
 	
-	void OnCollisionEnter(object colision){
+	void OnCollisionEnter(Collision colision){
 		Destroy (this.gameObject); 
 	
 	}
