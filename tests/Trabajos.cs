@@ -1,0 +1,223 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene is one and static.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>One test a job, through the level that the example builds; each starts from a new level.</summary>
+public class Trabajos {
+	Nivel nivel;
+
+	public Trabajos() => Cargar();
+
+	void Cargar() {
+		nivel = new Nivel();
+		F();
+	}
+
+	static void F(int fotogramas = 1, float segundos = 0.02f) {
+		for (int i = 0; i < fotogramas; i++) Motor.Fotograma(segundos);
+	}
+
+	static GameObject O(string nombre) => GameObject.Find(nombre);
+	static void Tecla(KeyCode tecla) { Motor.Pulsar(tecla); F(); }
+	static void Clic(string boton) { Motor.Clic(boton); F(2); }
+	static bool Oido(string linea) => Motor.Informe.Contains(linea);
+	void Tocar(GameObject quien, string que) { Motor.Tocar(quien.GetComponent<Collider>(), O(que).GetComponent<Collider>()); F(); }
+	void Coger(string que) { Tocar(nivel.puntero, que); Tecla(KeyCode.E); }
+	void CogerNota(int n) { Coger("Nota" + n); Tecla(KeyCode.Escape); }
+	detectarItem Item => nivel.puntero.GetComponent<detectarItem>();
+	MouseLook[] Miradas => new[] { nivel.jugador.GetComponent<MouseLook>(), nivel.camara.GetComponent<MouseLook>() };
+
+	[Fact]
+	public void EscapePausaYReanuda() {
+		Tecla(KeyCode.Escape);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(Screen.lockCursor);
+		Assert.All(Miradas, m => Assert.False(m.enabled));
+		Assert.Contains("[Continuar]", Motor.Pantalla);
+		Motor.MoverRaton(3, 3);
+		F();
+		Assert.Equal(default, nivel.jugador.transform.eulerAngles);
+		Tecla(KeyCode.Escape);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Screen.lockCursor);
+		Assert.All(Miradas, m => Assert.True(m.enabled));
+		Assert.Empty(Motor.Pantalla);
+	}
+
+	[Fact]
+	public void ContinuarAplicaLaSensibilidadSinAcumularla() {
+		for (int vez = 0; vez < 2; vez++) {
+			Tecla(KeyCode.Escape);
+			Motor.Arrastrar(1.5f);
+			F();
+			Clic("Continuar");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(15f, Miradas[0].sensitivityX);
+			Assert.Equal(15f, Miradas[1].sensitivityY);
+		}
+		Motor.MoverRaton(2, 1);
+		F();
+		Assert.Equal(new Vector3(15, 30, 0), nivel.jugador.transform.eulerAngles + nivel.camara.transform.eulerAngles);
+	}
+
+	[Fact]
+	public void SalirPideConfirmacion() {
+		Tecla(KeyCode.Escape);
+		Clic("Salir");
+		Assert.Equal(new[] { "¿Abandonar el juego?", "[Salir]", "[Volver]" }, Motor.Pantalla);
+		Clic("Volver");
+		Assert.Contains("[Continuar]", Motor.Pantalla);
+		Assert.False(Motor.terminado);
+		Clic("Salir");
+		Clic("Salir");
+		Assert.True(Motor.terminado);
+	}
+
+	[Fact]
+	public void NotasMuestraUnBotonPorNotaYCadaNota() {
+		Tecla(KeyCode.Escape);
+		Clic("Notas");
+		Assert.True(Oido("suena fail"));
+		Assert.Equal(1f, Time.timeScale);
+		for (int n = 1; n <= 9; n++) {
+			CogerNota(n);
+			Tecla(KeyCode.Escape);
+			Clic("Notas");
+			Assert.Equal(Enumerable.Range(1, n).Select(i => "[NOTA " + i + "]"), Motor.Pantalla);
+			Clic("NOTA " + n);
+			Assert.Equal(new[] { "textura nota" + n + " 400x600 en (200, 0)", "[Volver al menu]" }, Motor.Pantalla);
+			Clic("Volver al menu");
+			Assert.Contains("[Notas]", Motor.Pantalla);
+			Tecla(KeyCode.Escape);
+		}
+	}
+
+	[Fact]
+	public void CogerUnaNota() {
+		CogerNota(1);
+		Coger("Nota2");
+		Assert.Null(O("Nota2"));
+		Assert.Equal(2, Item.notasConseguidas);
+		Assert.True(Oido("suena paper"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("textura nota2 400x600 en (200, 0)", Motor.Pantalla[0]);
+		Assert.NotNull(O("Objeto2"));
+		Assert.Null(O("Objeto3"));
+	}
+
+	[Fact]
+	public void CogerUnaLlave() {
+		CogerNota(1);
+		Coger("Objeto1");
+		Assert.Null(O("Objeto1"));
+		Assert.True(Oido("suena bling"));
+		Assert.True(Item.hasKey);
+	}
+
+	[Fact]
+	public void LaPuertaSoloAbreConLlaveYUnaVez() {
+		Tocar(nivel.puntero, "Puerta");
+		Tecla(KeyCode.E);
+		Assert.True(Oido("suena noabre"));
+		Assert.False(Oido("anima Puerta"));
+		for (int n = 1; n <= 2; n++) {
+			CogerNota(n);
+			Coger("Objeto" + n);
+			Motor.Informe.Clear();
+			Tocar(nivel.puntero, "Puerta");
+			Tecla(KeyCode.E);
+			Assert.Equal(n == 1, Oido("anima Puerta") && Oido("suena abrir"));
+			Assert.Equal(n == 2, Item.hasKey);
+			Assert.False(Oido("suena noabre"));
+		}
+	}
+
+	[Fact]
+	public void ElInterruptorApagaLaSalaDuranteVeinticincoSegundos() {
+		Tocar(nivel.puntero, "Interruptor");
+		Tecla(KeyCode.E);
+		Assert.Null(O("LuzSala"));
+		Assert.False(O("Pared1").GetComponent<MeshRenderer>().enabled || O("Pared2").GetComponent<MeshRenderer>().enabled);
+		Assert.NotNull(O("Llave"));
+		F(1, 24.9f);
+		Assert.Null(O("LuzSala"));
+		F(1, 0.1f);
+		Assert.NotNull(O("LuzSala"));
+		Assert.True(O("Pared1").GetComponent<MeshRenderer>().enabled && O("Pared2").GetComponent<MeshRenderer>().enabled);
+		Assert.Null(O("Llave"));
+		Tecla(KeyCode.E);
+		Assert.Null(O("LuzSala"));
+	}
+
+	[Fact]
+	public void ElUmbralCierraLaPuertaYCambiaDeSalaUnaVez() {
+		Tocar(nivel.puntero, "Umbral");
+		Assert.Null(O("PuertaSustituta"));
+		Tocar(nivel.jugador, "Umbral");
+		Assert.NotNull(O("PuertaSustituta"));
+		Assert.True(Oido("suena cerrar"));
+		Assert.Null(O("Habitacion1"));
+		Assert.Null(O("Nota1"));
+		Assert.Null(O("PuertaAbierta"));
+		Assert.NotNull(O("Habitacion2"));
+		Motor.Separar(nivel.jugador.GetComponent<Collider>(), O("Umbral").GetComponent<Collider>());
+		F();
+		Motor.Informe.Clear();
+		Tocar(nivel.jugador, "Umbral");
+		Assert.Empty(Motor.Informe);
+	}
+
+	[Fact]
+	public void LasLucesSeEnciendenCadaMedioSegundo() {
+		Tocar(nivel.jugador, "Umbral");
+		Tocar(nivel.jugador, "Luces");
+		string[] luces = { "LuzSola", "Luces1", "Luces2", "Luces3", "Luces4" };
+		for (int i = 0; i < luces.Length; i++) {
+			Assert.NotNull(O(luces[i]));
+			if (i < 4) Assert.Null(O(luces[i + 1]));
+			F(1, 0.5f);
+		}
+	}
+
+	[Theory]
+	[InlineData(5, false)]
+	[InlineData(4, true)]
+	public void LaParedNinjaSoloDejaPasarConCincoNotas(int notas, bool solidaDentro) {
+		for (int n = 1; n <= notas; n++) CogerNota(n);
+		Tocar(nivel.jugador, "Umbral");
+		MeshCollider pared = O("ParedNinja").GetComponent<MeshCollider>();
+		Tocar(nivel.puntero, "Ninja");
+		Assert.Equal(solidaDentro, pared.enabled);
+		Motor.Separar(nivel.puntero.GetComponent<Collider>(), O("Ninja").GetComponent<Collider>());
+		F();
+		Assert.True(pared.enabled);
+	}
+
+	[Fact]
+	public void LaBalaSubeTresSegundosOMuereAlChocar() {
+		Transform bala = O("Bala").transform;
+		F(1, 1);
+		Assert.Equal(5.1f, bala.position.y, 3);
+		F(1, 1.85f);
+		Assert.NotNull(O("Bala"));
+		F(1, 0.2f);
+		Assert.Null(O("Bala"));
+		Cargar();
+		Motor.Chocar(O("Bala").GetComponent<Collider>(), O("Pared1").GetComponent<Collider>());
+		F();
+		Assert.Null(O("Bala"));
+	}
+
+	[Fact]
+	public void EscapeSobreUnaNotaReanudaYLaSiguientePausaAbreElMenu() {
+		Coger("Nota1");
+		Tecla(KeyCode.Escape);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Motor.Pantalla);
+		Tecla(KeyCode.Escape);
+		Assert.Contains("[Continuar]", Motor.Pantalla);
+	}
+}
