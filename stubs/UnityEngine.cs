@@ -20,8 +20,8 @@ namespace UnityEngine {
 	}
 
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float x, y;
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; }
 	}
 
 	public class Object {
@@ -65,7 +65,7 @@ namespace UnityEngine {
 		public bool CompareTag(string tag) => this.tag == tag;
 
 		public void SetActive(bool value) {
-			if (value != activeSelf && !destruido) Motor.Informar((value ? "muestra " : "oculta ") + name);
+			if (value != activeSelf && !destruido) Motor.Informe.Add((value ? "muestra " : "oculta ") + name);
 			activeSelf = value;
 		}
 	}
@@ -108,7 +108,7 @@ namespace UnityEngine {
 		public bool enabled {
 			get => activo;
 			set {
-				if (value != activo) Motor.Informar((value ? "activa " : "desactiva ") + GetType().Name + " de " + gameObject.name);
+				if (value != activo) Motor.Informe.Add((value ? "activa " : "desactiva ") + GetType().Name + " de " + gameObject.name);
 				activo = value;
 			}
 		}
@@ -120,11 +120,11 @@ namespace UnityEngine {
 	public class Collision { }
 
 	public class AudioSource : Behaviour {
-		public void Play() => Motor.Informar("suena " + gameObject.name);
+		public void Play() => Motor.Informe.Add("suena " + gameObject.name);
 	}
 
 	public class Animation : Behaviour {
-		public void Play() => Motor.Informar("anima " + gameObject.name);
+		public void Play() => Motor.Informe.Add("anima " + gameObject.name);
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -142,7 +142,7 @@ namespace UnityEngine {
 			try {
 				metodo?.Invoke(this, arg == null ? null : new[] { arg });
 			} catch (TargetInvocationException e) {
-				Motor.Informar("excepción en " + GetType().Name + "." + mensaje + ": " + e.InnerException.Message);
+				Motor.Informe.Add("excepción en " + GetType().Name + "." + mensaje + ": " + e.InnerException.Message);
 			}
 		}
 	}
@@ -158,7 +158,7 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static void Quit() {
-			Motor.Informar("Application.Quit");
+			Motor.Informe.Add("Application.Quit");
 			Motor.terminado = true;
 		}
 	}
@@ -184,15 +184,15 @@ namespace UnityEngine {
 
 		public static void BeginGroup(Rect position, Texture image = null) {
 			grupos.Push(position);
-			if (image != null) Motor.Dibujar("textura " + image.name + " " + image.width + "x" + image.height + " en (" + grupos.Sum(g => g.x) + ", " + grupos.Sum(g => g.y) + ")");
+			if (image != null) Motor.Pantalla.Add("textura " + image.name + " " + image.width + "x" + image.height + " en (" + grupos.Sum(g => g.x) + ", " + grupos.Sum(g => g.y) + ")");
 		}
 
 		public static void EndGroup() => grupos.Pop();
 
-		public static void Label(Rect position, string text) => Motor.Dibujar(text);
+		public static void Label(Rect position, string text) => Motor.Pantalla.Add(text);
 
 		public static bool Button(Rect position, string text) {
-			Motor.Dibujar("[" + text + "]");
+			Motor.Pantalla.Add("[" + text + "]");
 			if (text != Motor.clic) return false;
 			Motor.clic = null;
 			return true;
@@ -200,7 +200,7 @@ namespace UnityEngine {
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) {
 			if (Motor.arrastre != null) value = Math.Clamp(Motor.arrastre.Value, leftValue, rightValue);
-			Motor.Dibujar("deslizador " + value);
+			Motor.Pantalla.Add("deslizador " + value);
 			return value;
 		}
 	}
@@ -224,10 +224,7 @@ namespace UnityEngine {
 		/// <summary>Empties the scene and sets the engine as it is before a scene loads.</summary>
 		public static void Reiniciar() {
 			foreach (var lista in new System.Collections.IList[] { escena, porDestruir, invocaciones, contactos, choques, Informe, Pantalla }) lista.Clear();
-			teclas.Clear();
-			raton = default;
-			clic = null;
-			arrastre = null;
+			Soltar();
 			tiempo = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			terminado = Screen.lockCursor = false;
@@ -264,19 +261,21 @@ namespace UnityEngine {
 			}
 			Pantalla.Clear();
 			ATodos("OnGUI");
-			teclas.Clear();
-			raton = default;
-			clic = null;
-			arrastre = null;
+			Soltar();
 			foreach (GameObject o in porDestruir.ToList()) {
-				if (!o.destruido) Informar("destruye " + o.name);
+				if (!o.destruido) Informe.Add("destruye " + o.name);
 				Quitar(o);
 			}
 			porDestruir.Clear();
 		}
 
-		internal static void Informar(string linea) => Informe.Add(linea);
-		internal static void Dibujar(string linea) => Pantalla.Add(linea);
+
+		static void Soltar() {
+			teclas.Clear();
+			raton = default;
+			clic = null;
+			arrastre = null;
+		}
 
 		// Start goes once to each enabled behaviour that takes part; the other messages, to those started.
 		static void ATodos(string mensaje) {
