@@ -269,7 +269,6 @@ namespace UnityEngine {
 			porDestruir.Clear();
 		}
 
-
 		static void Soltar() {
 			teclas.Clear();
 			raton = default;
