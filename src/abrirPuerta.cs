@@ -7,6 +7,7 @@ using UnityEngine;
 public class abrirPuerta : MonoBehaviour {
 	
 	private bool hasBeenOpened;
+	private bool pulsada, pulsadaEnPaso;
 	public AudioSource abrir;
 	public AudioSource noabre;
 	
@@ -14,12 +15,17 @@ public class abrirPuerta : MonoBehaviour {
 	
 	}
 	void Update () {
-	
+		// A press of E counts in the next physics step alone, as in detectarItem.
+		if(Input.GetKeyDown(KeyCode.E) && Time.timeScale > 0) pulsada = true;
+	}
+	void FixedUpdate () {
+		pulsadaEnPaso = pulsada;
+		pulsada = false;
 	}
 	
 	void OnTriggerStay (Collider puntero) {
 
-	    if(puntero.gameObject.GetComponent<detectarItem>().hasKey && !hasBeenOpened && (Input.GetKeyDown(KeyCode.E) && puntero.gameObject.CompareTag("Pointer"))){
+	    if(puntero.gameObject.CompareTag("Pointer") && puntero.gameObject.GetComponent<detectarItem>().hasKey && !hasBeenOpened && pulsadaEnPaso){
 			animation.Play();
 			abrir.Play();
 			puntero.gameObject.GetComponent<detectarItem>().hasKey=false;
@@ -27,7 +33,7 @@ public class abrirPuerta : MonoBehaviour {
 			
         }//puerta cerrada con LLAVE
 		else{
-			if(!puntero.gameObject.GetComponent<detectarItem>().hasKey && !hasBeenOpened && (Input.GetKeyDown(KeyCode.E) && puntero.gameObject.CompareTag("Pointer"))){
+			if(puntero.gameObject.CompareTag("Pointer") && !puntero.gameObject.GetComponent<detectarItem>().hasKey && !hasBeenOpened && pulsadaEnPaso){
 				
 				// Pressing E without a key only plays the locked sound. The door stays openable
 				// later.

@@ -8,6 +8,7 @@ public class detectarItem : MonoBehaviour
 	public AudioSource paper;
 	public GameObject[] arrayLlaves;
 	public GameObject pers;
+	private bool pulsada, pulsadaEnPaso;
 	void Start ()
     {
 		notasConseguidas=0;
@@ -15,8 +16,16 @@ public class detectarItem : MonoBehaviour
 
     void Update ()
     {
-
+		// Physics runs in fixed steps, none or several a frame: a press of E waits for the next step
+		// and counts in that one alone. While paused there is no step, and E does nothing.
+		if(Input.GetKeyDown(KeyCode.E) && Time.timeScale > 0) pulsada = true;
     }
+
+	void FixedUpdate ()
+	{
+		pulsadaEnPaso = pulsada;
+		pulsada = false;
+	}
 
     /// <summary>
     /// E picks up whatever trigger the pointer is inside. A key sets a single flag, so holding two
@@ -24,7 +33,7 @@ public class detectarItem : MonoBehaviour
     /// </summary>
     void OnTriggerStay (Collider item)
     {
-		if(Input.GetKeyDown(KeyCode.E)){
+		if(pulsadaEnPaso){
 
 			if(item.gameObject.CompareTag("Key"))
 			{

@@ -217,7 +217,7 @@ namespace UnityEngine {
 		internal static Vector3 raton;
 		internal static string clic;
 		internal static float? arrastre;
-		internal static float tiempo;
+		internal static float tiempo, fisica;
 		public static bool terminado;
 		public static readonly List<string> Informe = new List<string>(), Pantalla = new List<string>();
 
@@ -225,7 +225,7 @@ namespace UnityEngine {
 		public static void Reiniciar() {
 			foreach (var lista in new System.Collections.IList[] { escena, porDestruir, invocaciones, contactos, choques, Informe, Pantalla }) lista.Clear();
 			Soltar();
-			tiempo = Time.deltaTime = 0;
+			tiempo = fisica = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			terminado = Screen.lockCursor = false;
 			GUI.skin = null;
@@ -247,13 +247,17 @@ namespace UnityEngine {
 			foreach (Contacto c in contactos.Where(c => c.a == a && c.b == b || c.a == b && c.b == a)) c.fin = true;
 		}
 
-		/// <summary>One frame of the given length: Start, physics, Update, the Invoke calls due, OnGUI,
+		/// <summary>One frame of the given length: Start, the fixed steps due (FixedUpdate, then physics; one
+		/// each 0.02 s of game time, so none or several a frame), Update, the Invoke calls due, OnGUI,
 		/// then what was destroyed leaves the scene. What the host pressed or clicked lasts this frame.</summary>
 		public static void Fotograma(float segundos) {
 			Time.deltaTime = segundos * Time.timeScale;
 			tiempo += Time.deltaTime;
 			ATodos("Start");
-			if (Time.timeScale > 0) Fisica();
+			for (; fisica + 0.02f <= tiempo + 1e-4f; fisica += 0.02f) {
+				ATodos("FixedUpdate");
+				Fisica();
+			}
 			ATodos("Update");
 			foreach (var i in invocaciones.Where(i => i.cuando <= tiempo + 1e-4f).ToList()) {
 				invocaciones.Remove(i);

@@ -21,7 +21,7 @@ public class Trabajos {
 	}
 
 	static GameObject O(string nombre) => GameObject.Find(nombre);
-	static void Tecla(KeyCode tecla) { Motor.Pulsar(tecla); F(); }
+	static void Tecla(KeyCode tecla) { Motor.Pulsar(tecla); F(2); }
 	static void Clic(string boton) { Motor.Clic(boton); F(2); }
 	static bool Oido(string linea) => Motor.Informe.Contains(linea);
 	void Tocar(GameObject quien, string que) { Motor.Tocar(quien.GetComponent<Collider>(), O(que).GetComponent<Collider>()); F(); }
@@ -97,7 +97,14 @@ public class Trabajos {
 
 	[Fact]
 	public void CogerUnaNota() {
-		CogerNota(1);
+		// A long frame holds several physics steps: the note is taken once.
+		Tocar(nivel.puntero, "Nota1");
+		Motor.Pulsar(KeyCode.E);
+		F(1, 0.1f);
+		F();
+		Assert.Equal(1, Item.notasConseguidas);
+		Assert.Null(O("Objeto2"));
+		Tecla(KeyCode.Escape);
 		Coger("Nota2");
 		Assert.Null(O("Nota2"));
 		Assert.Equal(2, Item.notasConseguidas);
@@ -119,8 +126,12 @@ public class Trabajos {
 
 	[Fact]
 	public void LaPuertaSoloAbreConLlaveYUnaVez() {
-		Tocar(nivel.puntero, "Puerta");
+		Tocar(nivel.jugador, "Puerta");
 		Tecla(KeyCode.E);
+		Assert.DoesNotContain(Motor.Informe, l => l.StartsWith("excepción"));
+		Tocar(nivel.puntero, "Puerta");
+		Motor.Pulsar(KeyCode.E);
+		F(2, 0.01f);
 		Assert.True(Oido("suena noabre"));
 		Assert.False(Oido("anima Puerta"));
 		for (int n = 1; n <= 2; n++) {
@@ -138,7 +149,14 @@ public class Trabajos {
 	[Fact]
 	public void ElInterruptorApagaLaSalaDuranteVeinticincoSegundos() {
 		Tocar(nivel.puntero, "Interruptor");
+		// E while paused does nothing, then or after.
+		Tecla(KeyCode.Escape);
 		Tecla(KeyCode.E);
+		Tecla(KeyCode.Escape);
+		Assert.NotNull(O("LuzSala"));
+		// Short frames: the first, where E is pressed, holds no physics step.
+		Motor.Pulsar(KeyCode.E);
+		F(2, 0.01f);
 		Assert.Null(O("LuzSala"));
 		Assert.False(O("Pared1").GetComponent<MeshRenderer>().enabled || O("Pared2").GetComponent<MeshRenderer>().enabled);
 		Assert.NotNull(O("Llave"));
