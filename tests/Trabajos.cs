@@ -21,7 +21,7 @@ public class Trabajos {
 	}
 
 	static GameObject O(string nombre) => GameObject.Find(nombre);
-	static void Tecla(KeyCode tecla) { Motor.Pulsar(tecla); F(2); }
+	static void Tecla(KeyCode tecla, float segundos = 0.02f) { Motor.Pulsar(tecla); F(2, segundos); }
 	static void Clic(string boton) { Motor.Clic(boton); F(2); }
 	static bool Oido(string linea) => Motor.Informe.Contains(linea);
 	void Tocar(GameObject quien, string que) { Motor.Tocar(quien.GetComponent<Collider>(), O(que).GetComponent<Collider>()); F(); }
@@ -130,8 +130,7 @@ public class Trabajos {
 		Tecla(KeyCode.E);
 		Assert.DoesNotContain(Motor.Informe, l => l.StartsWith("excepción"));
 		Tocar(nivel.puntero, "Puerta");
-		Motor.Pulsar(KeyCode.E);
-		F(2, 0.01f);
+		Tecla(KeyCode.E, 0.01f);
 		Assert.True(Oido("suena noabre"));
 		Assert.False(Oido("anima Puerta"));
 		for (int n = 1; n <= 2; n++) {
@@ -155,8 +154,7 @@ public class Trabajos {
 		Tecla(KeyCode.Escape);
 		Assert.NotNull(O("LuzSala"));
 		// Short frames: the first, where E is pressed, holds no physics step.
-		Motor.Pulsar(KeyCode.E);
-		F(2, 0.01f);
+		Tecla(KeyCode.E, 0.01f);
 		Assert.Null(O("LuzSala"));
 		Assert.False(O("Pared1").GetComponent<MeshRenderer>().enabled || O("Pared2").GetComponent<MeshRenderer>().enabled);
 		Assert.NotNull(O("Llave"));
