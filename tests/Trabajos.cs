@@ -13,18 +13,18 @@ public class Trabajos {
 
 	void Cargar() {
 		nivel = new Nivel();
-		F();
+		Fotogramas();
 	}
 
-	static void F(int fotogramas = 1, float segundos = 0.02f) {
+	static void Fotogramas(int fotogramas = 1, float segundos = 0.02f) {
 		for (int i = 0; i < fotogramas; i++) Motor.Fotograma(segundos);
 	}
 
-	static GameObject O(string nombre) => GameObject.Find(nombre);
-	static void Tecla(KeyCode tecla, float segundos = 0.02f) { Motor.Pulsar(tecla); F(2, segundos); }
-	static void Clic(string boton) { Motor.Clic(boton); F(2); }
+	static GameObject Buscar(string nombre) => GameObject.Find(nombre);
+	static void Tecla(KeyCode tecla, float segundos = 0.02f) { Motor.Pulsar(tecla); Fotogramas(2, segundos); }
+	static void Clic(string boton) { Motor.Clic(boton); Fotogramas(2); }
 	static bool Oido(string linea) => Motor.Informe.Contains(linea);
-	void Tocar(GameObject quien, string que) { Motor.Tocar(quien.GetComponent<Collider>(), O(que).GetComponent<Collider>()); F(); }
+	void Tocar(GameObject quien, string que) { Motor.Tocar(quien.GetComponent<Collider>(), Buscar(que).GetComponent<Collider>()); Fotogramas(); }
 	void Coger(string que) { Tocar(nivel.puntero, que); Tecla(KeyCode.E); }
 	void CogerNota(int n) { Coger("Nota" + n); Tecla(KeyCode.Escape); }
 	detectarItem Item => nivel.puntero.GetComponent<detectarItem>();
@@ -38,7 +38,7 @@ public class Trabajos {
 		Assert.All(Miradas, m => Assert.False(m.enabled));
 		Assert.Contains("[Continuar]", Motor.Pantalla);
 		Motor.MoverRaton(3, 3);
-		F();
+		Fotogramas();
 		Assert.Equal(default, nivel.jugador.transform.eulerAngles);
 		Tecla(KeyCode.Escape);
 		Assert.Equal(1f, Time.timeScale);
@@ -52,14 +52,14 @@ public class Trabajos {
 		for (int vez = 0; vez < 2; vez++) {
 			Tecla(KeyCode.Escape);
 			Motor.Arrastrar(1.5f);
-			F();
+			Fotogramas();
 			Clic("Continuar");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal(15f, Miradas[0].sensitivityX);
 			Assert.Equal(15f, Miradas[1].sensitivityY);
 		}
 		Motor.MoverRaton(2, 1);
-		F();
+		Fotogramas();
 		Assert.Equal(new Vector3(15, 30, 0), nivel.jugador.transform.eulerAngles + nivel.camara.transform.eulerAngles);
 	}
 
@@ -100,26 +100,26 @@ public class Trabajos {
 		// A long frame holds several physics steps: the note is taken once.
 		Tocar(nivel.puntero, "Nota1");
 		Motor.Pulsar(KeyCode.E);
-		F(1, 0.1f);
-		F();
+		Fotogramas(1, 0.1f);
+		Fotogramas();
 		Assert.Equal(1, Item.notasConseguidas);
-		Assert.Null(O("Objeto2"));
+		Assert.Null(Buscar("Objeto2"));
 		Tecla(KeyCode.Escape);
 		Coger("Nota2");
-		Assert.Null(O("Nota2"));
+		Assert.Null(Buscar("Nota2"));
 		Assert.Equal(2, Item.notasConseguidas);
 		Assert.True(Oido("suena paper"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("textura nota2 400x600 en (200, 0)", Motor.Pantalla[0]);
-		Assert.NotNull(O("Objeto2"));
-		Assert.Null(O("Objeto3"));
+		Assert.NotNull(Buscar("Objeto2"));
+		Assert.Null(Buscar("Objeto3"));
 	}
 
 	[Fact]
 	public void CogerUnaLlave() {
 		CogerNota(1);
 		Coger("Objeto1");
-		Assert.Null(O("Objeto1"));
+		Assert.Null(Buscar("Objeto1"));
 		Assert.True(Oido("suena bling"));
 		Assert.True(Item.hasKey);
 	}
@@ -152,35 +152,35 @@ public class Trabajos {
 		Tecla(KeyCode.Escape);
 		Tecla(KeyCode.E);
 		Tecla(KeyCode.Escape);
-		Assert.NotNull(O("LuzSala"));
+		Assert.NotNull(Buscar("LuzSala"));
 		// Short frames: the first, where E is pressed, holds no physics step.
 		Tecla(KeyCode.E, 0.01f);
-		Assert.Null(O("LuzSala"));
-		Assert.False(O("Pared1").GetComponent<MeshRenderer>().enabled || O("Pared2").GetComponent<MeshRenderer>().enabled);
-		Assert.NotNull(O("Llave"));
-		F(1, 24.9f);
-		Assert.Null(O("LuzSala"));
-		F(1, 0.1f);
-		Assert.NotNull(O("LuzSala"));
-		Assert.True(O("Pared1").GetComponent<MeshRenderer>().enabled && O("Pared2").GetComponent<MeshRenderer>().enabled);
-		Assert.Null(O("Llave"));
+		Assert.Null(Buscar("LuzSala"));
+		Assert.False(Buscar("Pared1").GetComponent<MeshRenderer>().enabled || Buscar("Pared2").GetComponent<MeshRenderer>().enabled);
+		Assert.NotNull(Buscar("Llave"));
+		Fotogramas(1, 24.9f);
+		Assert.Null(Buscar("LuzSala"));
+		Fotogramas(1, 0.1f);
+		Assert.NotNull(Buscar("LuzSala"));
+		Assert.True(Buscar("Pared1").GetComponent<MeshRenderer>().enabled && Buscar("Pared2").GetComponent<MeshRenderer>().enabled);
+		Assert.Null(Buscar("Llave"));
 		Tecla(KeyCode.E);
-		Assert.Null(O("LuzSala"));
+		Assert.Null(Buscar("LuzSala"));
 	}
 
 	[Fact]
 	public void ElUmbralCierraLaPuertaYCambiaDeSalaUnaVez() {
 		Tocar(nivel.puntero, "Umbral");
-		Assert.Null(O("PuertaSustituta"));
+		Assert.Null(Buscar("PuertaSustituta"));
 		Tocar(nivel.jugador, "Umbral");
-		Assert.NotNull(O("PuertaSustituta"));
+		Assert.NotNull(Buscar("PuertaSustituta"));
 		Assert.True(Oido("suena cerrar"));
-		Assert.Null(O("Habitacion1"));
-		Assert.Null(O("Nota1"));
-		Assert.Null(O("PuertaAbierta"));
-		Assert.NotNull(O("Habitacion2"));
-		Motor.Separar(nivel.jugador.GetComponent<Collider>(), O("Umbral").GetComponent<Collider>());
-		F();
+		Assert.Null(Buscar("Habitacion1"));
+		Assert.Null(Buscar("Nota1"));
+		Assert.Null(Buscar("PuertaAbierta"));
+		Assert.NotNull(Buscar("Habitacion2"));
+		Motor.Separar(nivel.jugador.GetComponent<Collider>(), Buscar("Umbral").GetComponent<Collider>());
+		Fotogramas();
 		Motor.Informe.Clear();
 		Tocar(nivel.jugador, "Umbral");
 		Assert.Empty(Motor.Informe);
@@ -192,9 +192,9 @@ public class Trabajos {
 		Tocar(nivel.jugador, "Luces");
 		string[] luces = { "LuzSola", "Luces1", "Luces2", "Luces3", "Luces4" };
 		for (int i = 0; i < luces.Length; i++) {
-			Assert.NotNull(O(luces[i]));
-			if (i < 4) Assert.Null(O(luces[i + 1]));
-			F(1, 0.5f);
+			Assert.NotNull(Buscar(luces[i]));
+			if (i < 4) Assert.Null(Buscar(luces[i + 1]));
+			Fotogramas(1, 0.5f);
 		}
 	}
 
@@ -204,27 +204,27 @@ public class Trabajos {
 	public void LaParedNinjaSoloDejaPasarConCincoNotas(int notas, bool solidaDentro) {
 		for (int n = 1; n <= notas; n++) CogerNota(n);
 		Tocar(nivel.jugador, "Umbral");
-		MeshCollider pared = O("ParedNinja").GetComponent<MeshCollider>();
+		MeshCollider pared = Buscar("ParedNinja").GetComponent<MeshCollider>();
 		Tocar(nivel.puntero, "Ninja");
 		Assert.Equal(solidaDentro, pared.enabled);
-		Motor.Separar(nivel.puntero.GetComponent<Collider>(), O("Ninja").GetComponent<Collider>());
-		F();
+		Motor.Separar(nivel.puntero.GetComponent<Collider>(), Buscar("Ninja").GetComponent<Collider>());
+		Fotogramas();
 		Assert.True(pared.enabled);
 	}
 
 	[Fact]
 	public void LaBalaSubeTresSegundosOMuereAlChocar() {
-		Transform bala = O("Bala").transform;
-		F(1, 1);
+		Transform bala = Buscar("Bala").transform;
+		Fotogramas(1, 1);
 		Assert.Equal(5.1f, bala.position.y, 3);
-		F(1, 1.85f);
-		Assert.NotNull(O("Bala"));
-		F(1, 0.2f);
-		Assert.Null(O("Bala"));
+		Fotogramas(1, 1.85f);
+		Assert.NotNull(Buscar("Bala"));
+		Fotogramas(1, 0.2f);
+		Assert.Null(Buscar("Bala"));
 		Cargar();
-		Motor.Chocar(O("Bala").GetComponent<Collider>(), O("Pared1").GetComponent<Collider>());
-		F();
-		Assert.Null(O("Bala"));
+		Motor.Chocar(Buscar("Bala").GetComponent<Collider>(), Buscar("Pared1").GetComponent<Collider>());
+		Fotogramas();
+		Assert.Null(Buscar("Bala"));
 	}
 
 	[Fact]
